@@ -1,0 +1,60 @@
+using Unity.Burst;
+using Unity.Collections;
+using Unity.Entities;
+using Unity.NetCode;
+using UnityEngine;
+
+[WorldSystemFilter(WorldSystemFilterFlags.ServerSimulation)]
+public partial class ServerSystem : SystemBase
+{
+    public void SendMessageRpc(string text, World world, Entity target = default)
+    {
+        // With no live world, nothing is created or sent.
+        if (world == null || !world.IsCreated)
+        {
+            return;
+        }
+
+        var rpcEntity = world.EntityManager.CreateEntity(typeof(SendRpcCommandRequest),
+            typeof(ServerMessageRpcCommand));
+        
+        world.EntityManager.SetComponentData(rpcEntity, new ServerMessageRpcCommand
+        {
+            message = text
+        });
+
+        // Leaving TargetConnection at its default Entity.Null sends the RPC to every connection.
+        // Setting a target limits it to that one.
+        if (target != Entity.Null)
+        {
+            world.EntityManager.SetComponentData(rpcEntity, new SendRpcCommandRequest
+            {
+                TargetConnection = target
+            });
+        }
+    }
+
+    protected override void OnUpdate()
+    { 
+        //Receive Client Messages
+        foreach (var (request, msg, requestEntity) in
+                 SystemAPI.Query<
+                         RefRO<ReceiveRpcCommandRequest>,       // <-- "who sent this?"
+                         RefRO<ClientMessageRpcCommand>>() // <-- "what did they send?"
+                     .WithEntityAccess())
+        {
+        }
+        
+        foreach (var (networkId, ent) in
+                 SystemAPI.Query<RefRO<NetworkId>>()
+                     .WithNone<InitializedClient>()
+                     .WithEntityAccess())
+        {
+            SendMessageRpc($"Hello from server to {networkId.ValueRO.Value}!", World, ent);
+            
+            // Tagging the connection drops it from the WithNone filter above, so each client is
+            // greeted once rather than every frame.
+            EntityManager.AddComponent<InitializedClient>(ent);
+        }
+    }
+}
