@@ -3,19 +3,6 @@ using Unity.Mathematics;
 using Unity.NetCode;
 using UnityEngine;
 
-public struct PlayerMovement : IComponentData
-{
-    public float MoveSpeed;
-    public float BoostSpeed;
-    public bool IsBoosting;
-    /// <summary>
-    /// Each axis is in -1..1, as written by PlayerInputSystem.
-    /// </summary>
-    public float2 MoveInput;
-    public int PlayerId;
-}
-
-
 public struct ClientMessageRpcCommand : IRpcCommand
 {
     /// <summary>
@@ -28,3 +15,9 @@ public struct ServerMessageRpcCommand : IRpcCommand
 {
     public Unity.Collections.FixedString64Bytes message;
 }
+
+// Tags a connection that ServerSystem has greeted.
+public struct InitializedClient : IComponentData { }
+
+// One in each world that the bootstrap makes; the player systems wait for it.
+public struct ClientServerWorldAuthority : IComponentData { }

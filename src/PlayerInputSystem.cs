@@ -2,14 +2,26 @@ using Unity.Burst;
 using Unity.Entities;
 using UnityEngine.InputSystem;
 using Unity.Mathematics;
+using UnityEngine;
+using Unity.NetCode;
 
+[UpdateInGroup(typeof(GhostInputSystemGroup))]
 public partial struct PlayerInputSystem : ISystem
 {
+    /// <summary>
+    /// Runs inside the ghost input group, so the keys read here set this frame's movement input for
+    /// locally owned players.
+    /// </summary>
     public void OnUpdate(ref SystemState state)
     {
-        foreach (var movement in SystemAPI.Query<RefRW<PlayerMovement>>())
+        if (!SystemAPI.HasSingleton<ClientServerWorldAuthority>()) return;
+        if (!SystemAPI.HasSingleton<GhostOwnerIsLocal>()) return;
+
+        foreach (var (movement, entity) in
+        SystemAPI.Query<RefRW<PlayerMovement>>().WithAll<GhostOwnerIsLocal>().WithEntityAccess())
         {
             var kb = Keyboard.current;
+            // Opposite keys cancel, so each axis stays in -1..1.
             float2 dir = new float2(
                 (kb.dKey.isPressed ? 1 : 0) - (kb.aKey.isPressed ? 1 : 0),
                 (kb.wKey.isPressed ? 1 : 0) - (kb.sKey.isPressed ? 1 : 0)

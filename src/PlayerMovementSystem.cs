@@ -4,18 +4,32 @@ using Unity.NetCode;
 using Unity.Burst;
 using Unity.Transforms;
 using Unity.Networking.Transport;
+using UnityEngine;
+using UnityEngine.InputSystem;
 
+[UpdateInGroup(typeof(GhostSimulationSystemGroup))]
 public partial struct PlayerMovementSystem : ISystem
 {
     [BurstCompile]
     public void OnUpdate(ref SystemState state)
     {
-        // Runs every frame over each entity that has both components; entities missing either are
-        // skipped, and the transform alone is written.
-        foreach ((RefRO<PlayerMovement> playerMovement, RefRW<LocalTransform> transform) in SystemAPI.Query<RefRO<PlayerMovement>,RefRW<LocalTransform>>())
+        if (!SystemAPI.HasSingleton<ClientServerWorldAuthority>()) return;
+
+        // Using the frame delta keeps the distance per second independent of frame rate.
+        float dt = SystemAPI.Time.DeltaTime;
+
+        foreach (var (playerMove, trans) in
+                 SystemAPI.Query<RefRO<PlayerMovement>, RefRW<LocalTransform>>()
+        .WithAll<GhostOwner>())
         {
-            // Copies only x, y, z, so rotation and scale stay unchanged.
-            transform.ValueRW.Position = new float3(playerMovement.ValueRO.position.state.x,playerMovement.ValueRO.position.state.y, playerMovement.ValueRO.position.state.z);
+            float2 inputDir = playerMove.ValueRO.MoveInput;
+
+            // The boost flag picks BoostSpeed outright instead of adding it to MoveSpeed.
+            float speed = playerMove.ValueRO.IsBoosting ? playerMove.ValueRO.BoostSpeed : playerMove.ValueRO.MoveSpeed;
+            // Input Y maps to world Z on the ground plane. For example, input (1,1) at speed 5 and
+            // dt 0.02 moves by (0.1, 0, 0.1).
+            float3 moveVector = new float3(inputDir.x, 0, inputDir.y) * speed * dt;
+            trans.ValueRW.Position += moveVector;
         }
     }
 }
