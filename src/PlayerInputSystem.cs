@@ -2,7 +2,6 @@ using Unity.Burst;
 using Unity.Entities;
 using UnityEngine.InputSystem;
 using Unity.Mathematics;
-using UnityEngine;
 using Unity.NetCode;
 
 [UpdateInGroup(typeof(GhostInputSystemGroup))]

@@ -4,8 +4,6 @@ using Unity.NetCode;
 using Unity.Burst;
 using Unity.Transforms;
 using Unity.Networking.Transport;
-using UnityEngine;
-using UnityEngine.InputSystem;
 
 [UpdateInGroup(typeof(GhostSimulationSystemGroup))]
 public partial struct PlayerMovementSystem : ISystem

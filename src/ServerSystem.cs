@@ -43,6 +43,9 @@ public partial class ServerSystem : SystemBase
                          RefRO<ClientMessageRpcCommand>>() // <-- "what did they send?"
                      .WithEntityAccess())
         {
+            var sender = EntityManager.GetComponentData<NetworkId>(request.ValueRO.SourceConnection).Value;
+            Debug.Log($"Client {sender} says: {msg.ValueRO.message}");
+            EntityManager.DestroyEntity(requestEntity);
         }
         
         foreach (var (networkId, ent) in

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Burst package, not Unity's code: the attribute only; nothing is compiled by Burst.
+// Stand-in for Unity's Burst package, not Unity's code: the attribute alone.
 namespace Unity.Burst;
 
 public class BurstCompileAttribute : System.Attribute { }

@@ -1,5 +1,4 @@
-// Stand-in for Unity's Entities package, not Unity's code: worlds keep each entity's components boxed
-// by type, run their systems in order, and answer the queries and baking this project uses.
+// Stand-in for Unity's Entities package, not Unity's code: components are kept boxed by entity and type.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,17 +8,13 @@ using Unity.Transforms;
 
 namespace Unity.Entities;
 
-public readonly record struct Entity(int Index)
-{
-    public static Entity Null => default;
-}
-
+public readonly record struct Entity(int Index) { public static Entity Null => default; }
 public interface IComponentData { }
 public interface ISystem { void OnUpdate(ref SystemState state); }
 public struct SystemState { }
 public record struct TimeData(float DeltaTime);
-public enum TransformUsageFlags { None, Dynamic }
-public enum WorldSystemFilterFlags { ServerSimulation = 1, ClientSimulation = 2 }
+public enum TransformUsageFlags { Dynamic }
+public enum WorldSystemFilterFlags { ServerSimulation, ClientSimulation }
 public class UpdateInGroupAttribute(Type groupType) : Attribute { public Type GroupType => groupType; }
 public class WorldSystemFilterAttribute(WorldSystemFilterFlags flags) : Attribute { public WorldSystemFilterFlags Flags => flags; }
 
@@ -33,7 +28,6 @@ public abstract class SystemBase
 
 public class World
 {
-    // ISystem structs (boxed) and SystemBase objects, in the order they run.
     internal readonly List<object> Systems = new();
     internal TimeData Time;
     public EntityManager EntityManager { get; } = new();
@@ -50,7 +44,7 @@ public class World
         }
     }
 
-    public T GetExistingSystemManaged<T>() where T : SystemBase => Systems.OfType<T>().FirstOrDefault();
+    public T GetExistingSystemManaged<T>() => Systems.OfType<T>().FirstOrDefault();
 }
 
 public class EntityManager
@@ -69,63 +63,40 @@ public class EntityManager
     public void AddComponentData<T>(Entity entity, T data) => Components[entity][typeof(T)] = data;
     public void SetComponentData<T>(Entity entity, T data) where T : struct => Unsafe.Unbox<T>(Components[entity][typeof(T)]) = data;
     public T GetComponentData<T>(Entity entity) => (T)Components[entity][typeof(T)];
-    public bool HasComponent<T>(Entity entity) => Components[entity].ContainsKey(typeof(T));
     public void DestroyEntity(Entity entity) => Components.Remove(entity);
-    public EntityQuery CreateEntityQuery(params Type[] types) => new(this, types);
+    public EntityQuery<Entity, Entity> CreateEntityQuery(params Type[] types) => new(this, e => e, e => e, [.. types], []);
 }
 
-public class EntityQuery(EntityManager manager, Type[] all)
+public readonly struct RefRW<T>(object component) where T : struct { public ref T ValueRW => ref Unsafe.Unbox<T>(component); }
+public readonly struct RefRO<T>(object component) { public T ValueRO => (T)component; }
+
+// Walks a snapshot, so a loop may add and destroy entities.
+public record EntityQuery<T, TWithEntity>(EntityManager Manager, Func<Entity, T> Item, Func<Entity, TWithEntity> WithEntity, List<Type> All, List<Type> None)
+    : IEnumerable<T>
 {
-    internal readonly List<Type> All = all.ToList(), None = new();
-
-    // A snapshot, so a loop over it may add and destroy entities.
-    internal List<Entity> Matching() => manager.Components
-        .Where(entity => All.All(entity.Value.ContainsKey) && !None.Any(entity.Value.ContainsKey))
-        .Select(entity => entity.Key).ToList();
-
-    public T GetSingleton<T>() => manager.GetComponentData<T>(Matching().Single());
-}
-
-public readonly struct RefRW<T>(object component) where T : struct
-{
-    public ref T ValueRW => ref Unsafe.Unbox<T>(component);
-}
-
-public readonly struct RefRO<T>(object component)
-{
-    public T ValueRO => (T)component;
-}
-
-public record QueryEnumerable<T>(EntityQuery Query, Func<Entity, T> Item) : IEnumerable<T>
-{
-    public QueryEnumerable<T> WithAll<TComponent>() { Query.All.Add(typeof(TComponent)); return this; }
-    public QueryEnumerable<T> WithNone<TComponent>() { Query.None.Add(typeof(TComponent)); return this; }
-    public IEnumerator<T> GetEnumerator() => Query.Matching().Select(Item).GetEnumerator();
+    public EntityQuery<T, TWithEntity> WithAll<TComponent>() { All.Add(typeof(TComponent)); return this; }
+    public EntityQuery<T, TWithEntity> WithNone<TComponent>() { None.Add(typeof(TComponent)); return this; }
+    public EntityQuery<TWithEntity, TWithEntity> WithEntityAccess() => new(Manager, WithEntity, WithEntity, All, None);
+    public TComponent GetSingleton<TComponent>() => Manager.GetComponentData<TComponent>(Matching().Single());
+    internal List<Entity> Matching() => Manager.Components.Keys.Where(e => All.All(Manager.Components[e].ContainsKey) && !None.Any(Manager.Components[e].ContainsKey)).ToList();
+    public IEnumerator<T> GetEnumerator() => Matching().Select(Item).GetEnumerator();
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 }
 
-/// <summary>Over the world being updated; a query's T1 and T2 are RefRW or RefRO of a component.</summary>
+// Over the world being updated.
 public static class SystemAPI
 {
     internal static World World;
-
     public static TimeData Time => World.Time;
     public static bool HasSingleton<T>() => World.EntityManager.CreateEntityQuery(typeof(T)).Matching().Count == 1;
-    public static QueryEnumerable<T1> Query<T1>() => new(World.EntityManager.CreateEntityQuery(Component<T1>()), Ref<T1>);
 
-    public static QueryEnumerable<(T1, T2)> Query<T1, T2>() =>
-        new(World.EntityManager.CreateEntityQuery(Component<T1>(), Component<T2>()), entity => (Ref<T1>(entity), Ref<T2>(entity)));
+    public static EntityQuery<T1, (T1, Entity)> Query<T1>() => new(World.EntityManager, Ref<T1>, e => (Ref<T1>(e), e), [Type<T1>()], []);
 
-    public static QueryEnumerable<(T1, Entity)> WithEntityAccess<T1>(this QueryEnumerable<T1> query) =>
-        new(query.Query, entity => (query.Item(entity), entity));
+    public static EntityQuery<(T1, T2), (T1, T2, Entity)> Query<T1, T2>() =>
+        new(World.EntityManager, e => (Ref<T1>(e), Ref<T2>(e)), e => (Ref<T1>(e), Ref<T2>(e), e), [Type<T1>(), Type<T2>()], []);
 
-    public static QueryEnumerable<(T1, T2, Entity)> WithEntityAccess<T1, T2>(this QueryEnumerable<(T1, T2)> query) =>
-        new(query.Query, entity => { var (first, second) = query.Item(entity); return (first, second, entity); });
-
-    static Type Component<TRef>() => typeof(TRef).GetGenericArguments()[0];
-
-    static TRef Ref<TRef>(Entity entity) =>
-        (TRef)Activator.CreateInstance(typeof(TRef), World.EntityManager.Components[entity][Component<TRef>()]);
+    static Type Type<TRef>() => typeof(TRef).GetGenericArguments()[0];
+    static TRef Ref<TRef>(Entity e) => (TRef)Activator.CreateInstance(typeof(TRef), World.EntityManager.Components[e][Type<TRef>()]);
 }
 
 public abstract class Baker<TAuthoring>
@@ -135,7 +106,6 @@ public abstract class Baker<TAuthoring>
 
     public abstract void Bake(TAuthoring authoring);
 
-    /// <summary>Bakes the authoring object into the named world and returns its entity.</summary>
     public Entity Bake(TAuthoring authoring, World into)
     {
         world = into;
@@ -143,8 +113,8 @@ public abstract class Baker<TAuthoring>
         return entity;
     }
 
-    public Entity GetEntity(TransformUsageFlags flags) =>
-        entity = world.EntityManager.CreateEntity(flags == TransformUsageFlags.Dynamic ? [typeof(LocalTransform)] : []);
+    // Dynamic, the one flag used: a transform.
+    public Entity GetEntity(TransformUsageFlags flags) => entity = world.EntityManager.CreateEntity(typeof(LocalTransform));
 
     public void AddComponent<T>(Entity entity, T component) => world.EntityManager.AddComponentData(entity, component);
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Mathematics package, not Unity's code: only the vector members this project calls.
+// Stand-in for Unity's Mathematics package, not Unity's code.
 namespace Unity.Mathematics;
 
 public struct float2(float x, float y)
@@ -18,7 +18,6 @@ public static class math
 {
     public static float lengthsq(float2 v) => v.x * v.x + v.y * v.y;
 
-    // As in the engine, a zero vector gives NaN.
     public static float2 normalize(float2 v)
     {
         float length = System.MathF.Sqrt(lengthsq(v));

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Transport package, not Unity's code: the namespace only, for the using that names it.
+// Stand-in for Unity's Transport package, not Unity's code: the namespace alone.
 namespace Unity.Networking.Transport
 {
 }

@@ -1,5 +1,4 @@
-// Stand-in for Unity's Input System package, not Unity's code: a keyboard whose keys the caller,
-// standing in for the device, presses and releases.
+// Stand-in for Unity's Input System package, not Unity's code: the caller presses the keys.
 namespace UnityEngine.InputSystem;
 
 public class KeyControl { public bool isPressed; }

@@ -1,11 +1,8 @@
-// Stand-in for the Unity engine, not Unity's code: the base classes this project uses and a log to standard output.
+// Stand-in for the Unity engine, not Unity's code; Debug.Log writes to standard output.
 namespace UnityEngine;
 
 public class MonoBehaviour { }
 public class ScriptableObject { }
 public class Texture2D { }
 
-public static class Debug
-{
-    public static void Log(object message) => System.Console.WriteLine(message);
-}
+public static class Debug { public static void Log(object message) => System.Console.WriteLine(message); }

@@ -1,0 +1,25 @@
+using Unity.Entities;
+using Unity.NetCode;
+using UnityEngine;
+
+[WorldSystemFilter(WorldSystemFilterFlags.ClientSimulation)]
+public partial class ClientSystem : SystemBase
+{
+    public void SendMessageRpc(string text, World world)
+    {
+        if (world == null || !world.IsCreated) return;
+
+        var rpcEntity = world.EntityManager.CreateEntity(typeof(SendRpcCommandRequest), typeof(ClientMessageRpcCommand));
+        world.EntityManager.SetComponentData(rpcEntity, new ClientMessageRpcCommand { message = text });
+    }
+
+    protected override void OnUpdate()
+    {
+        foreach (var (msg, requestEntity) in
+                 SystemAPI.Query<RefRO<ServerMessageRpcCommand>>().WithAll<ReceiveRpcCommandRequest>().WithEntityAccess())
+        {
+            Debug.Log(msg.ValueRO.message);
+            EntityManager.DestroyEntity(requestEntity);
+        }
+    }
+}
