@@ -15,11 +15,10 @@ public partial class ClientSystem : SystemBase
 
     protected override void OnUpdate()
     {
-        foreach (var (msg, requestEntity) in
-                 SystemAPI.Query<RefRO<ServerMessageRpcCommand>>().WithAll<ReceiveRpcCommandRequest>().WithEntityAccess())
+        foreach (var msg in SystemAPI.Query<RefRO<ServerMessageRpcCommand>>().WithAll<ReceiveRpcCommandRequest>())
         {
             Debug.Log(msg.ValueRO.message);
-            EntityManager.DestroyEntity(requestEntity);
         }
+        EntityManager.DestroyEntity(SystemAPI.QueryBuilder().WithAll<ServerMessageRpcCommand>().WithAll<ReceiveRpcCommandRequest>().Build());
     }
 }

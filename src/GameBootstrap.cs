@@ -1,6 +1,6 @@
 using Unity.NetCode;
 
-// The engine calls it at start: both worlds, each with one ClientServerWorldAuthority.
+// Called by the engine at start.
 public class GameBootstrap : ClientServerBootstrap
 {
     public override bool Initialize(string defaultWorldName)

@@ -22,8 +22,8 @@ public partial struct PlayerInputSystem : ISystem
             var kb = Keyboard.current;
             // Opposite keys cancel, so each axis stays in -1..1.
             float2 dir = new float2(
-                (kb.dKey.isPressed ? 1 : 0) - (kb.aKey.isPressed ? 1 : 0),
-                (kb.wKey.isPressed ? 1 : 0) - (kb.sKey.isPressed ? 1 : 0)
+                (kb?.dKey.isPressed == true ? 1 : 0) - (kb?.aKey.isPressed == true ? 1 : 0),
+                (kb?.wKey.isPressed == true ? 1 : 0) - (kb?.sKey.isPressed == true ? 1 : 0)
             );
             // Normalizing a zero vector gives NaN, so that case is zeroed. Otherwise diagonals
             // come out at unit length, e.g. (1,1) becomes about (0.707,0.707), so they are no
@@ -33,7 +33,7 @@ public partial struct PlayerInputSystem : ISystem
             else
                 movement.ValueRW.MoveInput = float2.zero;
 
-            movement.ValueRW.IsBoosting = kb.shiftKey.isPressed;
+            movement.ValueRW.IsBoosting = kb?.shiftKey.isPressed == true;
         }
     }
 }

@@ -45,15 +45,16 @@ public partial class ServerSystem : SystemBase
         {
             var sender = EntityManager.GetComponentData<NetworkId>(request.ValueRO.SourceConnection).Value;
             Debug.Log($"Client {sender} says: {msg.ValueRO.message}");
-            EntityManager.DestroyEntity(requestEntity);
         }
+        EntityManager.DestroyEntity(SystemAPI.QueryBuilder().WithAll<ReceiveRpcCommandRequest>().WithAll<ClientMessageRpcCommand>().Build());
         
-        foreach (var (networkId, ent) in
-                 SystemAPI.Query<RefRO<NetworkId>>()
+        // Over a copy: greeting makes structural changes, which a live query loop forbids.
+        foreach (var ent in
+                 SystemAPI.QueryBuilder().WithAll<NetworkId>()
                      .WithNone<InitializedClient>()
-                     .WithEntityAccess())
+                     .Build().ToEntityArray(Allocator.Temp))
         {
-            SendMessageRpc($"Hello from server to {networkId.ValueRO.Value}!", World, ent);
+            SendMessageRpc($"Hello from server to {EntityManager.GetComponentData<NetworkId>(ent).Value}!", World, ent);
             
             // Tagging the connection drops it from the WithNone filter above, so each client is
             // greeted once rather than every frame.

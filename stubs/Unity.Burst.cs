@@ -1,4 +1,4 @@
-// Stand-in for Unity's Burst package, not Unity's code: the attribute alone.
+// Stand-in for Unity's Burst package, not Unity's code.
 namespace Unity.Burst;
 
 public class BurstCompileAttribute : System.Attribute { }

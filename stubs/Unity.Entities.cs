@@ -1,4 +1,4 @@
-// Stand-in for Unity's Entities package, not Unity's code: components are kept boxed by entity and type.
+// Stand-in for Unity's Entities package, not Unity's code.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,12 +36,10 @@ public class World
     public void Update(float deltaTime)
     {
         (Time, SystemAPI.World) = (new TimeData(deltaTime), this);
+        var state = new SystemState();
         foreach (var system in Systems)
-        {
-            var state = new SystemState();
             if (system is SystemBase managed) managed.Update();
             else ((ISystem)system).OnUpdate(ref state);
-        }
     }
 
     public T GetExistingSystemManaged<T>() => Systems.OfType<T>().FirstOrDefault();
@@ -64,32 +62,35 @@ public class EntityManager
     public void SetComponentData<T>(Entity entity, T data) where T : struct => Unsafe.Unbox<T>(Components[entity][typeof(T)]) = data;
     public T GetComponentData<T>(Entity entity) => (T)Components[entity][typeof(T)];
     public void DestroyEntity(Entity entity) => Components.Remove(entity);
+    public void DestroyEntity(EntityQuery<Entity, Entity> query) => query.Matching().ToList().ForEach(DestroyEntity);
     public EntityQuery<Entity, Entity> CreateEntityQuery(params Type[] types) => new(this, e => e, e => e, [.. types], []);
 }
 
 public readonly struct RefRW<T>(object component) where T : struct { public ref T ValueRW => ref Unsafe.Unbox<T>(component); }
 public readonly struct RefRO<T>(object component) { public T ValueRO => (T)component; }
 
-// Walks a snapshot, so a loop may add and destroy entities.
+// Live: creating an entity inside a loop throws, as in the engine.
 public record EntityQuery<T, TWithEntity>(EntityManager Manager, Func<Entity, T> Item, Func<Entity, TWithEntity> WithEntity, List<Type> All, List<Type> None)
     : IEnumerable<T>
 {
     public EntityQuery<T, TWithEntity> WithAll<TComponent>() { All.Add(typeof(TComponent)); return this; }
     public EntityQuery<T, TWithEntity> WithNone<TComponent>() { None.Add(typeof(TComponent)); return this; }
     public EntityQuery<TWithEntity, TWithEntity> WithEntityAccess() => new(Manager, WithEntity, WithEntity, All, None);
+    public EntityQuery<T, TWithEntity> Build() => this;
+    public List<Entity> ToEntityArray(Unity.Collections.Allocator allocator) => Matching().ToList();
     public TComponent GetSingleton<TComponent>() => Manager.GetComponentData<TComponent>(Matching().Single());
-    internal List<Entity> Matching() => Manager.Components.Keys.Where(e => All.All(Manager.Components[e].ContainsKey) && !None.Any(Manager.Components[e].ContainsKey)).ToList();
+    internal IEnumerable<Entity> Matching() => Manager.Components.Keys.Where(e => All.All(Manager.Components[e].ContainsKey) && !None.Any(Manager.Components[e].ContainsKey));
     public IEnumerator<T> GetEnumerator() => Matching().Select(Item).GetEnumerator();
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 }
 
-// Over the world being updated.
 public static class SystemAPI
 {
     internal static World World;
     public static TimeData Time => World.Time;
-    public static bool HasSingleton<T>() => World.EntityManager.CreateEntityQuery(typeof(T)).Matching().Count == 1;
+    public static bool HasSingleton<T>() => World.EntityManager.CreateEntityQuery(typeof(T)).Matching().Count() == 1;
 
+    public static EntityQuery<Entity, Entity> QueryBuilder() => World.EntityManager.CreateEntityQuery();
     public static EntityQuery<T1, (T1, Entity)> Query<T1>() => new(World.EntityManager, Ref<T1>, e => (Ref<T1>(e), e), [Type<T1>()], []);
 
     public static EntityQuery<(T1, T2), (T1, T2, Entity)> Query<T1, T2>() =>
@@ -113,7 +114,6 @@ public abstract class Baker<TAuthoring>
         return entity;
     }
 
-    // Dynamic, the one flag used: a transform.
     public Entity GetEntity(TransformUsageFlags flags) => entity = world.EntityManager.CreateEntity(typeof(LocalTransform));
 
     public void AddComponent<T>(Entity entity, T component) => world.EntityManager.AddComponentData(entity, component);

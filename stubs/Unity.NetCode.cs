@@ -1,4 +1,4 @@
-// Stand-in for Unity's NetCode package, not Unity's code: a server and one client world, RPCs in memory.
+// Stand-in for Unity's NetCode package, not Unity's code.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -24,7 +24,7 @@ public class ClientServerBootstrap
 
     public static World CreateServerWorld(string name) => ServerWorld = CreateWorld(WorldSystemFilterFlags.ServerSimulation);
 
-    // Connected at once: a connection entity each side, with the first client's NetworkId.
+    // Connected at once: NetworkId 1 on both sides.
     public static World CreateClientWorld(string name)
     {
         ClientWorld = CreateWorld(WorldSystemFilterFlags.ClientSimulation);
@@ -33,7 +33,7 @@ public class ClientServerBootstrap
         return ClientWorld;
     }
 
-    // The project's systems that the attributes allow, the input group's first.
+    // The project's systems that the attributes allow, input first.
     static World CreateWorld(WorldSystemFilterFlags side)
     {
         var world = new World();
@@ -51,7 +51,7 @@ public class ClientServerBootstrap
     }
 }
 
-// Runs last: hands each request over the connection if it is the target or that is Entity.Null.
+// Runs last: delivers each request aimed at its side's connection or at Entity.Null.
 class RpcSystem : SystemBase
 {
     protected override void OnUpdate()

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Transport package, not Unity's code: the namespace alone.
+// Stand-in for Unity's Transport package, not Unity's code.
 namespace Unity.Networking.Transport
 {
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, not Unity's code; Debug.Log writes to standard output.
+// Stand-in for the Unity engine, not Unity's code.
 namespace UnityEngine;
 
 public class MonoBehaviour { }

@@ -3,10 +3,11 @@ using System.IO;
 using Unity.Mathematics;
 using Unity.NetCode;
 using Unity.Transforms;
+using UnityEngine.InputSystem;
 using Xunit;
 using static Unity.NetCode.ClientServerBootstrap;
 
-// One class, so one test at a time: the stand-in's keyboard and worlds are static.
+// One class: the stand-in's keyboard and worlds are static.
 public class GameTests
 {
     static string Output(Action run)
@@ -43,9 +44,12 @@ public class GameTests
     }
 
     [Fact]
-    public void NoMoveWithoutGhostOwnerOrASingleAuthorityAndNoInputWithoutASingleLocalPlayer()
+    public void NoMoveWithoutGhostOwnerOrASingleAuthorityAndNoInputWithoutASingleLocalPlayerOrKeyboard()
     {
         var (player, manager) = (Engine.Start(), ClientWorld.EntityManager);
+        Keyboard.current = null;
+        ClientWorld.Update(0.02f);
+        Keyboard.current = new();
         var other = new PlayerMovementAuthoring.Baker().Bake(new PlayerMovementAuthoring(), ClientWorld);
         manager.SetComponentData(other, new PlayerMovement { MoveSpeed = 5, MoveInput = new float2(1, 0) });
         Engine.Frame("w");
