@@ -62,7 +62,7 @@ public class EntityManager
     public void SetComponentData<T>(Entity entity, T data) where T : struct => Unsafe.Unbox<T>(Components[entity][typeof(T)]) = data;
     public T GetComponentData<T>(Entity entity) => (T)Components[entity][typeof(T)];
     public void DestroyEntity(Entity entity) => Components.Remove(entity);
-    public void DestroyEntity(EntityQuery<Entity, Entity> query) => query.Matching().ToList().ForEach(DestroyEntity);
+    public void DestroyEntity(EntityQuery<Entity, Entity> query) => query.ToEntityArray(Unity.Collections.Allocator.Temp).ForEach(DestroyEntity);
     public EntityQuery<Entity, Entity> CreateEntityQuery(params Type[] types) => new(this, e => e, e => e, [.. types], []);
 }
 
