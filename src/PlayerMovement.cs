@@ -8,7 +8,6 @@ public struct PlayerMovement : IComponentData
     public float BoostSpeed;
     public bool IsBoosting;
     /// <summary>
-    /// Each axis is in -1..1, as written by PlayerInputSystem.
     /// Always zero or unit length, as written by PlayerInputSystem.
     /// </summary>
     public float2 MoveInput;
