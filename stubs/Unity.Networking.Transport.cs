@@ -1,4 +1,2 @@
 // Stand-in for Unity's Transport package, not Unity's code.
-namespace Unity.Networking.Transport
-{
-}
+namespace Unity.Networking.Transport;
